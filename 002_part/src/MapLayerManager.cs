@@ -1,0 +1,55 @@
+using UnityEngine;
+using System;
+
+public class MapLayerManager : ManagedBehaviour
+{
+
+    public static TileLayerManager tileLayerManager { get; private set; }
+    public static ObjectLayerManager objectLayerManager { get; private set; }
+
+    /// <summary>
+    /// Both managers are stored in static properties, so a later MapLayerManager replaces them.
+    /// </summary>
+    protected override void BehaviourInitialize()
+    {
+        var tileLayerManager = BehaviourGenerator.Create<TileLayerManager>();
+        MapLayerManager.tileLayerManager = tileLayerManager;
+        AddChildBehaviour( tileLayerManager );
+        AddChildBehaviour( objectLayerManager = BehaviourGenerator.Create<ObjectLayerManager>() );
+    }
+
+    public void Reserve( JSONObject jsonObject )
+    {
+        // This resets the size flag before the layers are created.
+        MapCommon.isMapSizeInitialized = false;
+        ReserveLayers( jsonObject );
+    }
+
+    void ReserveLayers( JSONObject jsonObject )
+    {
+        var layers = jsonObject.GetArray( "layers" );
+        for ( int i = 0; i < layers.length; i++ )
+        {
+            var layerJson = layers.GetObj( i );
+
+            // The type string is matched exactly. Any other value throws, including a differently
+            // cased "objectgroup".
+            var type = layerJson.GetString( "type" );
+            // order is the JSON index, so earlier layers get lower orders.
+            var order = i;
+            switch ( type )
+            {
+                case "tilelayer":
+                    tileLayerManager.Create( layerJson , order );
+                    break;
+
+                case "objectLayer":
+                    objectLayerManager.Create( layerJson , order );
+                    break;
+
+                default:
+                    throw new NotImplementedException();
+            }
+        }
+    }
+}

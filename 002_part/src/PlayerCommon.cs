@@ -1,0 +1,7 @@
+public static class PlayerCommon
+{
+    /// <summary>
+    /// The number of lives the player starts with.
+    /// </summary>
+    public const int defaultLife = 8;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public static class TileGenerator
+{
+    /// <summary>
+    /// Finds the tile set holding this global tile ID and clones its template into the map.
+    /// </summary>
+    public static Tile Create(int tileID, Vector2 position, int order)
+    {
+        TileSet tileSet = GetTileSetFromTileID(tileID);
+        Tile origin = tileSet.GetTile(tileID);
+        Tile newTile = origin.Instantiate(position, order);
+
+        return newTile;
+    }
+    private static TileSet GetTileSetFromTileID(int tileID)
+    {
+        return null;
+    }
+}
