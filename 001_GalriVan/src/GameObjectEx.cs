@@ -59,4 +59,19 @@ public static class GameObjectEx
         // Destroys the whole GameObject, not just this component.
         Object.Destroy(invoker.gameObject);
     }
+
+    public static void SetPosition(this GameObject invoker, float x, float y, float z)
+    {
+        invoker.transform.position = new Vector3(x, y, z);
+    }
+
+    public static void SetScale(this GameObject invoker, float x, float y, float z)
+    {
+        invoker.transform.localScale = new Vector3(x, y, z);
+    }
+
+    public static void SetLocalPosition(this Component invoker, Vector3 localPosition)
+    {
+        invoker.transform.localPosition = localPosition;
+    }
 }
