@@ -54,7 +54,7 @@ public class ManagedBehaviourTests : EngineTest
 
         root.Run();
         root.Run();
-        Assert.Equal(new[] { "root.BeforeRun", "child.BeforeRun", "child.AfterRun", "root.AfterRun" }, Take());
+        Assert.Equal(new[] { "root.BeforeRun", "child.Resume", "child.BeforeRun", "child.AfterRun", "root.AfterRun" }, Take());
 
         Engine.Step();
         Assert.Equal(new[] { "root.BeforeUpdate", "child.BeforeUpdate", "child.AfterUpdate", "child.View",
