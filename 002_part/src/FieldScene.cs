@@ -119,7 +119,7 @@ public class FieldScene : Scene
                 EnemyBulletManager.ClearAll();
                 // Enemies are cleared and nests reset so that spawns start again from scratch
                 // after a continue.
-                GalriVan.ClearAll();
+                EnemyManager.ClearAll();
                 EnemyNestManager.Reset();
                 PickupItemManager.ClearAll();
                 PlayerActorManger.MoveToCheckPoint();

@@ -3,7 +3,6 @@ using GalriVan;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using GalriVan.Collections;
 
 /// <summary>
 /// Holds one entry per tile set, in the same order as the map JSON lists them, so an index is also

@@ -6,9 +6,10 @@ public class MapLayerManager : ManagedBehaviour
 
     public static TileLayerManager tileLayerManager { get; private set; }
     public static ObjectLayerManager objectLayerManager { get; private set; }
+    public static TileSetManager tileSetManager { get; private set; }
 
     /// <summary>
-    /// Both managers are stored in static properties, so a later MapLayerManager replaces them.
+    /// The managers are stored in static properties, so a later MapLayerManager replaces them.
     /// </summary>
     protected override void BehaviourInitialize()
     {
@@ -16,12 +17,14 @@ public class MapLayerManager : ManagedBehaviour
         MapLayerManager.tileLayerManager = tileLayerManager;
         AddChildBehaviour( tileLayerManager );
         AddChildBehaviour( objectLayerManager = BehaviourGenerator.Create<ObjectLayerManager>() );
+        AddChildBehaviour( tileSetManager = BehaviourGenerator.Create<TileSetManager>() );
     }
 
     public void Reserve( JSONObject jsonObject )
     {
         // This resets the size flag before the layers are created.
         MapCommon.isMapSizeInitialized = false;
+        tileSetManager.Reserve( jsonObject );
         ReserveLayers( jsonObject );
     }
 

@@ -15,6 +15,12 @@ public static class TileGenerator
     }
     private static TileSet GetTileSetFromTileID(int tileID)
     {
+        TileSetManager tileSets = MapLayerManager.tileSetManager;
+        for (int i = tileSets.count - 1; i >= 0; i--)
+        {
+            if (tileSets[i].NotContains(tileID) == false)
+                return tileSets[i];
+        }
         return null;
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class TileColliderManager
+{
+    public static MapCollisionData collisionData { get; set; }
+}
