@@ -8,7 +8,7 @@ public class MainCamera : ManagedBehaviour
     /// </summary>
     public Vector2 position
     {
-        set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+        set { Transformer.SetPosition(transform, value); }
     }
 
     protected override void BehaviourInitialize()
