@@ -171,6 +171,7 @@ public class MapBuilder
             {
                 buildedObject.OuterInitialize( objectData.position, objectData.order );
                 buildedObject.SetDirection( direction );
+                buildedObject.transform.parent = parentTransform;
             }
         }
 

@@ -127,9 +127,8 @@ public class MapTests : EngineTest
 
         Assert.Equal(new Vector2(0, 16), MapCommon.playerStartPosition.position);
         Assert.Equal(-1, MapCommon.playerStartPosition.direction);
-        string view = Engine.View();
-        Assert.Contains("\nKanban(Clone) (16, 16, 0)", view);
-        Assert.Contains("  TonmatoNest (32, 16, 0)", view);
+        Assert.Equal(new Vector3(16, 16, 0), built.Find("Kanban(Clone)").position);
+        Assert.Equal(new Vector3(32, 16, 0), built.Find("TonmatoNest").position);
     }
 
     [Fact]
