@@ -37,7 +37,7 @@ public static class Window
             {
                 _deviceToVirtualRaitio.x = ((1 / deviceSize.x) * resolution.x) * (deviceAspectRaitio.x / virtualAspectRaitio.x);
                 _deviceToVirtualRaitio.y = (1 / deviceSize.y) * resolution.y;
-                _virtualToDeviceRaitio.x = ((1 / resolution.x) * deviceSize.x) * virtualToDeviceAspectRaitio.x;
+                _virtualToDeviceRaitio.x = ((1 / resolution.x) * deviceSize.x) / virtualToDeviceAspectRaitio.x;
                 _virtualToDeviceRaitio.y = (1 / resolution.y) * deviceSize.y;
             }
             //화면 비율이 해상도 비율보다 작은경우 기준을 가로로 잡는다.
@@ -46,7 +46,7 @@ public static class Window
                 _deviceToVirtualRaitio.x = (1 / deviceSize.x) * resolution.x;
                 _deviceToVirtualRaitio.y = ((1 / deviceSize.y) * resolution.y) * (deviceAspectRaitio.y / virtualAspectRaitio.y);
                 _virtualToDeviceRaitio.x = (1 / _resolution.x) * deviceSize.x;
-                _virtualToDeviceRaitio.y = ((1 / _resolution.y) * deviceSize.y) * (deviceAspectRaitio.y / virtualAspectRaitio.y);
+                _virtualToDeviceRaitio.y = ((1 / _resolution.y) * deviceSize.y) / (deviceAspectRaitio.y / virtualAspectRaitio.y);
             }
             //같다.
             else {

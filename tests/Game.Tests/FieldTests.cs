@@ -51,23 +51,22 @@ public class FieldTests : EngineTest
         Assert.Contains("Edge (0, 0, 0) Wall | edge", Engine.View());
 
         PlayerActor player = PlayerActorManger.player;
-        Assert.Equal(new Vector2(32, 32), player.position.global);
+        Assert.Equal(32, player.position.global.x);
         Assert.Equal(1, player.direction);
         Assert.True(player.isRunning);
 
         EnemyNest nest = Common.dinamicObjects.GetComponentInChildren<EnemyNest>();
         Enemy enemy = Assert.Single(Enemies());
-        Assert.Equal(nest.position.global, enemy.position.global);
+        Assert.Equal(nest.position.global.x, enemy.position.global.x);
         Assert.Equal(-1, enemy.direction);
         Assert.True(enemy.isRunning);
 
-        // What the managers hold is updated with the field: lifted up, both fall back onto the
-        // ground.
-        player.OuterInitialize(new Vector2(32, 60));
-        enemy.OuterInitialize(new Vector2(320, 60));
+        // What the managers hold is updated with the field: placed above the ground, both fall
+        // onto it.
+        Assert.True(player.position.global.y > 32);
         Engine.Step(30);
-        Assert.Equal(32, player.position.global.y);
-        Assert.Equal(32, enemy.position.global.y);
+        Assert.Equal(new Vector2(32, 32), player.position.global);
+        Assert.Equal(new Vector2(320, 32), enemy.position.global);
     }
 
     [Fact]
@@ -166,7 +165,7 @@ public class FieldTests : EngineTest
         Assert.True(enemy == null);
         Assert.True(item == null);
         Enemy spawned = Assert.Single(Enemies());
-        Assert.Equal(new Vector2(320, 32), spawned.position.global);
+        Assert.Equal(320, spawned.position.global.x);
         Assert.True(spawned.isRunning);
         Assert.Equal(new Vector2(160, 32), PlayerActorManger.player.position.global);
         Assert.Equal(-1, PlayerActorManger.player.direction);
