@@ -10,10 +10,9 @@ public class TitleClowd : MonoBehaviour
 
     public void RndPosition()
     {
-        transform.localPosition = new Vector3(
+        Transformer.SetLocalPosition(transform, new Vector2(
             Random.Range(-Window.resolution.x, Window.resolution.x) / 2f,
-            Random.Range(-Window.resolution.y, Window.resolution.y) / 2f,
-            transform.localPosition.z);
+            Random.Range(-Window.resolution.y, Window.resolution.y) / 2f));
     }
 
     void Update()
