@@ -72,7 +72,7 @@ public class MapCollisionData
     }
 
     /// <summary>
-    /// Writes only the two points, using the default formatting of float.
+    /// Writes the two points, using the default formatting of float, and the enabled flag.
     /// </summary>
     private string EdgeCollisionToScript( EdgeCollisoinData collision )
     {
@@ -80,7 +80,8 @@ public class MapCollisionData
 
         script += "new EdgeCollisoinData(";
         script += string.Format( "new Vector2({0},{1})", collision.startPoint.x, collision.startPoint.y ) + ",";
-        script += string.Format( "new Vector2({0},{1})", collision.endPoint.x, collision.endPoint.y );
+        script += string.Format( "new Vector2({0},{1})", collision.endPoint.x, collision.endPoint.y ) + ",";
+        script += collision.enabled ? "true" : "false";
         script += ")";
 
         return script;

@@ -18,8 +18,7 @@ public class Weapons : MonoBehaviour
     {
         weapons = new Dictionary<WeaponType, Weapon>();
 
-        // None maps to null, but Equip(None) would fail in EquipWeapon because it dereferences the
-        // equipped weapon.
+        // None maps to null: Equip(None) leaves nothing equipped.
         weapons.Add(WeaponType.None, null);
         weapons.Add(WeaponType.NinjinGun, ninjinGun);
 
@@ -60,6 +59,8 @@ public class Weapons : MonoBehaviour
     private void
     EquipWeapon()
     {
+        if(equippedWeapon == null)return;
+
         equippedWeapon.horizontal.SetActive(false);
         equippedWeapon.vertical.SetActive(false);
         equippedWeapon.gameObject.SetActive(true);

@@ -80,5 +80,10 @@ public class ActorTests : EngineTest
         Assert.False(horizontal.gameObject.activeSelf);
         Assert.True(vertical.gameObject.activeInHierarchy);
         Assert.Same(vertical.Find("Muzzle"), weapons.equippedMuzzle);
+
+        // Taking the weapon off hides the gun and leaves nothing equipped.
+        weapons.Equip(WeaponType.None);
+        Assert.False(gun.gameObject.activeSelf);
+        Assert.Null(weapons.equippedMuzzle);
     }
 }

@@ -87,8 +87,10 @@ public class MapTests : EngineTest
         var writer = new StreamWriter(stream);
         map.tileData.ToScript(writer);
         writer.Flush();
-        Func<int, int, int, int, string> E = (a, b, c, d) => $"new EdgeCollisoinData(new Vector2({a},{b}),new Vector2({c},{d}))";
-        string block = $"new MapTileCollisionData[]{{new MapTileCollisionData({E(-8, 16, 8, 16)},{E(-8, 0, 8, 0)},{E(-8, 0, -8, 16)},{E(8, 0, 8, 16)},{E(0, 0, 0, 0)},{E(0, 0, 0, 0)}),}}";
+        Func<int, int, int, int, string> E = (a, b, c, d) => $"new EdgeCollisoinData(new Vector2({a},{b}),new Vector2({c},{d}),true)";
+        // The block's slopes are disabled edges, written with their flag.
+        string off = "new EdgeCollisoinData(new Vector2(0,0),new Vector2(0,0),false)";
+        string block = $"new MapTileCollisionData[]{{new MapTileCollisionData({E(-8, 16, 8, 16)},{E(-8, 0, 8, 0)},{E(-8, 0, -8, 16)},{E(8, 0, 8, 16)},{off},{off}),}}";
 
         Assert.Equal("public static MapData Mini = new MapData( \"Mini\", 2, 1, 16, 16, MiniTile, MiniObject, MiniCollision );\n", map.ToScript());
         Assert.Equal("\tpublic static readonly MapObjectsData MiniObject = new MapObjectsData( \"Mini\",new MapObjectData[]{"
