@@ -28,8 +28,8 @@ public abstract class AudioLoader : MonoBehaviour
 		AudioSource audio = LoadAudio(soundName);
 		audio.loop = false; // ループしない
 		audio.volume = 0.6f; // 音量を抑えておきます
-		// The list is static, so sources from every loader are shared. Destroyed sources are never
-		// removed.
+		// The list is static, so sources from every loader are shared. StopAll drops destroyed
+		// sources.
 		audios.Add(audio);
 		
 		return new AudioData(audio,this); // 返します
@@ -55,8 +55,8 @@ public abstract class AudioLoader : MonoBehaviour
 	/// </summary>
 	public static void StopAll()
 	{
-		// A source whose GameObject has been destroyed stays in the list, and calling Stop on it
-		// here throws.
+		// Sources whose GameObject has been destroyed leave the list first; Stop on them throws.
+		audios.RemoveAll(audio => audio == null);
 		foreach(AudioSource audio in audios)
 			audio.Stop();
 	}

@@ -26,7 +26,7 @@ public class Debuglog : MonoBehaviour
 
     void OnGUI()
     {
-        GUI.color = new Color(127f, 127f, 127f);
+        GUI.color = new Color(127f / 255f, 127f / 255f, 127f / 255f);
         OnDrawGUI();
         GUILayout.Label(log, GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true));
     }

@@ -38,6 +38,11 @@ public class FPSCounter : MonoBehaviour
         fixedFrameCount++;    
     }
 
+    void OnDestroy()
+    {
+        Debuglog.OnDrawGUI -= OnDrawGUI;
+    }
+
     void OnDrawGUI()
     {
         GUILayout.Label(string.Format("FPS : {0}", currentFPS));

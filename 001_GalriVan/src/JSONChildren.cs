@@ -86,8 +86,8 @@ abstract class JSONChildren {
 		}
 
 		JSONType AnalyzeNumber( string jsonValue ){
-			// Only a dot makes a number Float: "-2.5" is Float, "10" is Int.
-			bool hasTenDot = jsonValue.IndexOf( "."[0] ) >= 0;
+			// A dot or an exponent makes a number Float: "-2.5" and "1e3" are Float, "10" is Int.
+			bool hasTenDot = jsonValue.IndexOfAny( new char[] { '.', 'e', 'E' } ) >= 0;
 			if( hasTenDot ){
 				return JSONType.Float;
 			}
@@ -101,6 +101,8 @@ abstract class JSONChildren {
 		protected JSONData GetNewObject( string jsonText ){
 			JSONTemporary temp = new JSONTemporary( jsonText );
 			switch( AnalyzeType( temp.value ) ){
+				case JSONType.Null:
+					return temp;
 				case JSONType.Object:
 					return temp.ToJSONObject();
 				case JSONType.Array:
@@ -173,9 +175,9 @@ abstract class JSONChildren {
 			value = JSONFunction.TrimJSON( value );
 			while( true ){
 				value = JSONFunction.TrimJSON( value );
-				int nextChildBeginningComma = value.IndexOf( ',' );
-				int nextChildObject = value.IndexOf( '{' );
-				int nextChildArray = value.IndexOf( '[' );
+				int nextChildBeginningComma = JSONFunction.IndexOfOutsideString( value, ',' );
+				int nextChildObject = JSONFunction.IndexOfOutsideString( value, '{' );
+				int nextChildArray = JSONFunction.IndexOfOutsideString( value, '[' );
 				
 
 				// 子供要素が見つからなかった場合
@@ -212,10 +214,14 @@ abstract class JSONChildren {
 					}
 				}
 
-				// Count opening minus closing brackets of both kinds; the container ends where the
-				// count returns to zero, so nested commas stay inside it.
+				// Count opening minus closing brackets of both kinds outside string values; the
+				// container ends where the count returns to zero, so nested commas stay inside it.
 				int containerReferenceCount = 0;
+				bool inString = false;
 				for( int i = nextValueIndex; i < value.Length; i++ ){
+					if( inString && value[i] == '\\' ){ i++; continue; }
+					if( value[i] == '"' ) inString = !inString;
+					if( inString ) continue;
 					if( value[i] == '{' ) containerReferenceCount++;
 					if( value[i] == '[' ) containerReferenceCount++;
 					if( value[i] == '}' ) containerReferenceCount--;

@@ -32,8 +32,7 @@ public class JSONFloat : GalriVan.JSONValue<float>
 	/// <returns>浮動小数点数</returns>
 	protected override float ParseValue (string jsonValue)
 	{
-		// float.Parse follows the current culture, so text like "1.5" can fail or be misread under
-		// a locale that uses a comma for decimals.
-		return float.Parse(jsonValue);
+		// JSON always writes a dot for decimals, whatever the current culture.
+		return float.Parse(jsonValue,System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

@@ -38,6 +38,28 @@ static class JSONFunction
 	}
 	
 	/// <summary>
+	/// 文字列値の外にある文字の位置を返します。
+	/// </summary>
+	/// <param name="jsonText">JSON記法テキスト</param>
+	/// <param name="c">探す文字</param>
+	/// <returns>最初の位置（見つからなければ -1）</returns>
+	internal static int IndexOfOutsideString(string jsonText,char c)
+	{
+		bool inString = false;
+		for(int i = 0;i < jsonText.Length; i++)
+		{
+			if (inString && jsonText[i] == '\\')
+				i++;
+			else if (jsonText[i] == '"')
+				inString = !inString;
+			else if (!inString && jsonText[i] == c)
+				return i;
+		}
+		
+		return -1;
+	}
+	
+	/// <summary>
 	/// 名前と値を分解します。
 	/// </summary>
 	/// <param name="jsonText">JSON記法テキスト</param>

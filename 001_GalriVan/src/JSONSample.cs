@@ -19,10 +19,9 @@ class JSONSample : MonoBehaviour
 		
 		// JSONデータを作成
 		JSONObject jsonObj = new JSONObject();
-		jsonObj.FromString(jsonText.text);
+		jsonObj.FromString(jsonData.ToString());
 
-		// Both objects are parsed from the same text, so this compares two parses of one source
-		// rather than round-tripping through ToString.
+		// The text written from the parsed source must parse back to the same text.
 		if (jsonObj.ToString() == jsonData.ToString())
 			Debug.Log ("テキストソースから文字列変換...OK");
 		else
@@ -33,7 +32,7 @@ class JSONSample : MonoBehaviour
 		
 		// 書式付き出力
 		JSONObject jsonFormatObj = new JSONObject();
-		jsonFormatObj.FromString(jsonText.text);
+		jsonFormatObj.FromString(jsonData.ToFormatString());
 		if (jsonFormatObj.ToFormatString() == jsonData.ToFormatString())
 			Debug.Log ("テキストソースから書式付き文字列変換...OK");
 		else

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 /// <summary>
 /// <see cref="string"/> 型データを扱うクラスです。
@@ -33,12 +34,12 @@ public class JSONString : GalriVan.JSONValue<string>
 	/// <returns>データ文字列</returns>
 	public override string ToString()
 	{
-		// value.ToString() throws on a null value. Quotes and backslashes in the value are not
-		// escaped.
+		// A null value throws. Backslashes and quotes in the value are escaped.
+		string text = value.Replace("\\","\\\\").Replace("\"","\\\"");
 		if (string.IsNullOrEmpty(name))
-			return string.Format("\"{0}\"",value.ToString());
+			return string.Format("\"{0}\"",text);
 
-		return string.Format("\"{0}\":\"{1}\"",name,value.ToString());
+		return string.Format("\"{0}\":\"{1}\"",name,text);
 	}
 	
 	/// <summary>
@@ -49,11 +50,12 @@ public class JSONString : GalriVan.JSONValue<string>
 	public override string ToFormatString(int depth)
 	{
 		string tabString = JSONFunction.GetDepthTab(depth);
+		string text = value.Replace("\\","\\\\").Replace("\"","\\\"");
 		
 		if (string.IsNullOrEmpty(name))
-			return string.Format("{0}\"{1}\"",tabString,value.ToString());
+			return string.Format("{0}\"{1}\"",tabString,text);
 
-		return string.Format("{0}\"{1}\":\"{2}\"",tabString,name,value.ToString());
+		return string.Format("{0}\"{1}\":\"{2}\"",tabString,name,text);
 	}
 	
 	// -- メソッド群 -- //
@@ -65,8 +67,8 @@ public class JSONString : GalriVan.JSONValue<string>
 	/// <returns>ダブルクォーテーションを除いた文字列</returns>
 	protected override string ParseValue(string jsonValue)
 	{
-		// Trim only removes leading and trailing quotes; quotes inside the value stay. Surrounding
-		// whitespace is kept if there is no name.
-		return jsonValue.Trim(new char[]{'"'});
+		// Only the enclosing quotes are removed, and escape sequences such as \" are decoded.
+		jsonValue = JSONFunction.TrimJSON(jsonValue);
+		return Regex.Unescape(jsonValue.Substring(1,jsonValue.Length - 2));
 	}
 }

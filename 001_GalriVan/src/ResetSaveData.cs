@@ -10,6 +10,11 @@ public class ResetSaveData : MonoBehaviour
         Debuglog.OnDrawGUI += OnDrawGUI;
     }
 
+    void OnDestroy()
+    {
+        Debuglog.OnDrawGUI -= OnDrawGUI;
+    }
+
     void OnDrawGUI()
     {
         if (GUILayout.Button("Reset Save Data"))

@@ -223,10 +223,9 @@ public class Actor : ManagedBehaviour
         }
 
         var snapPos = (Vector2)transform.position;
-        // Only x is floored to whole pixels; y is kept fractional. With a scale of 1, x = 3.7
-        // gives 3.
+        // Both coordinates are floored to whole pixels. With a scale of 1, (3.7, 2.4) gives (3, 2).
         snapPos.x = Mathf.Floor(snapPos.x / GameCommon.SpriteScale);
-        snapPos.y = (snapPos.y / GameCommon.SpriteScale);
+        snapPos.y = Mathf.Floor(snapPos.y / GameCommon.SpriteScale);
 
         view.transform.position = (Vector3)VectorEX.ScaleAs(snapPos, GameCommon.SpriteScale);
     }

@@ -33,7 +33,8 @@ public class BGM : ManagedBehaviour
         myInstance.main.volume = 1f;
 
         myInstance.intro.PlayOneShot(intro.clip);
-        // The main track is delayed by the intro's sample count, so it starts as the intro ends.
+        // The main track is delayed by the intro's length (samples gives seconds), so it starts
+        // as the intro ends.
         myInstance.main.PlayDelayed(intro.samples);
     }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -65,22 +66,22 @@ public class MapCollisionData
             script += string.Format( "new MapTileCollisionData({0},{1},{2},{3},{4},{5}),", collisions );
         }
 
-        script.TrimEnd( ',' );
+        script = script.TrimEnd( ',' );
         script += "}";
 
         return script;
     }
 
     /// <summary>
-    /// Writes the two points, using the default formatting of float, and the enabled flag.
+    /// Writes the two points as float literals, whatever the current culture, and the enabled flag.
     /// </summary>
     private string EdgeCollisionToScript( EdgeCollisoinData collision )
     {
         string script = string.Empty;
 
         script += "new EdgeCollisoinData(";
-        script += string.Format( "new Vector2({0},{1})", collision.startPoint.x, collision.startPoint.y ) + ",";
-        script += string.Format( "new Vector2({0},{1})", collision.endPoint.x, collision.endPoint.y ) + ",";
+        script += string.Format( CultureInfo.InvariantCulture, "new Vector2({0}f,{1}f)", collision.startPoint.x, collision.startPoint.y ) + ",";
+        script += string.Format( CultureInfo.InvariantCulture, "new Vector2({0}f,{1}f)", collision.endPoint.x, collision.endPoint.y ) + ",";
         script += collision.enabled ? "true" : "false";
         script += ")";
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using GalriVan;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 /// <summary>
@@ -151,7 +152,7 @@ class MapTileSetDataHolder
         if ( property.HasKey( edgeName ) )
         {
             var groundPoints = property.GetString( edgeName ).value.Split( '_' );
-            var foundPoints = new float[] { float.Parse( groundPoints[ 0 ] ), float.Parse( groundPoints[ 1 ] ), float.Parse( groundPoints[ 2 ] ), float.Parse( groundPoints[ 3 ] ) };
+            var foundPoints = new float[] { float.Parse( groundPoints[ 0 ], CultureInfo.InvariantCulture ), float.Parse( groundPoints[ 1 ], CultureInfo.InvariantCulture ), float.Parse( groundPoints[ 2 ], CultureInfo.InvariantCulture ), float.Parse( groundPoints[ 3 ], CultureInfo.InvariantCulture ) };
             return new EdgeCollisoinData( new Vector2( ( foundPoints[ 0 ] - 0.5f )* mapDataHolder.tileWidth, foundPoints[ 1 ] * mapDataHolder.tileHeight ), new Vector2( ( foundPoints[ 2 ] - 0.5f) * mapDataHolder.tileWidth , foundPoints[3] * mapDataHolder.tileHeight ) ,true);
         }
         return new EdgeCollisoinData( false );
@@ -283,18 +284,16 @@ public class MapObjectsData
             {
                 script += string.Format( "\"{0}\"," , key );
             }
-            // String.TrimEnd returns a new string and the result is discarded here, so trailing
-            // commas stay in the output. The same applies to the later TrimEnd calls.
-            script.TrimEnd( ',' );
+            script = script.TrimEnd( ',' );
             script += "},new string[]{";
             foreach ( var value in data.properties.Values )
             {
                 script += string.Format( "\"{0}\"," , value );
             }
-            script.TrimEnd( ',' );
+            script = script.TrimEnd( ',' );
             script += "}),";
         }
-        script.TrimEnd( ',' );
+        script = script.TrimEnd( ',' );
         script += "});";
 
         return script + "\n";
@@ -374,7 +373,7 @@ public class MapTileData
             for ( int i = 0; i < tileSet.vertices.Length; i++ )
             {
                 var vertex = tileSet.vertices[ i ];
-                writer.Write(string.Format("new Vector3({0}f,{1}f,{2}f)", vertex.x, vertex.y, vertex.z));
+                writer.Write(string.Format(CultureInfo.InvariantCulture, "new Vector3({0}f,{1}f,{2}f)", vertex.x, vertex.y, vertex.z));
                 if ( i < tileSet.vertices.Length - 1 )
                 {
                     writer.Write( "," );
@@ -385,7 +384,7 @@ public class MapTileData
             for ( int i = 0; i < tileSet.uv.Length; i++ )
             {
                 var uv = tileSet.uv[ i ];
-                writer.Write(string.Format("new Vector2({0}f,{1}f)", uv.x, uv.y ));
+                writer.Write(string.Format(CultureInfo.InvariantCulture, "new Vector2({0}f,{1}f)", uv.x, uv.y ));
                 if ( i < tileSet.uv.Length - 1 )
                 {
                     writer.Write("," );
@@ -477,8 +476,8 @@ public class TileProperty
         // array.
         for ( int i = 0; i < pointsStr.Length; i += 2 )
         {
-            var x = float.Parse( pointsStr[ i ] );
-            var y = float.Parse( pointsStr[ i + 1 ] );
+            var x = float.Parse( pointsStr[ i ], CultureInfo.InvariantCulture );
+            var y = float.Parse( pointsStr[ i + 1 ], CultureInfo.InvariantCulture );
 
             var point = new Vector2( x, y );
             points.Add( point );

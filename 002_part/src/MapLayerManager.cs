@@ -35,8 +35,7 @@ public class MapLayerManager : ManagedBehaviour
         {
             var layerJson = layers.GetObj( i );
 
-            // The type string is matched exactly. Any other value throws, including a differently
-            // cased "objectgroup".
+            // The type string is matched exactly, as Tiled writes it. Any other value throws.
             var type = layerJson.GetString( "type" );
             // order is the JSON index, so earlier layers get lower orders.
             var order = i;
@@ -46,7 +45,7 @@ public class MapLayerManager : ManagedBehaviour
                     tileLayerManager.Create( layerJson , order );
                     break;
 
-                case "objectLayer":
+                case "objectgroup":
                     objectLayerManager.Create( layerJson , order );
                     break;
 

@@ -21,8 +21,8 @@ public class Music : AudioLoader
         opening_main = LoadMusic("opening_main");
     }
     /// <summary>
-    /// The main track is delayed by the intro's length in samples, so it starts right as the intro
-    /// ends.
+    /// The main track is delayed by the intro's length in seconds (AudioData.samples), so it starts
+    /// right as the intro ends.
     /// </summary>
     public static void PlayIntroAndLoop(AudioData intro, AudioData main)
     {

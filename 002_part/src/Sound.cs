@@ -37,8 +37,8 @@ public class Sound : AudioLoader
         se_juice2 = LoadSound("se_juice2");
     }
     /// <summary>
-    /// The main track is delayed by the intro's length in samples, so it starts right as the intro
-    /// ends.
+    /// The main track is delayed by the intro's length in seconds (AudioData.samples), so it starts
+    /// right as the intro ends.
     /// </summary>
     public static void PlayIntroAndLoop(AudioData intro, AudioData main)
     {

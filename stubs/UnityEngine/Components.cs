@@ -196,6 +196,10 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The AudioSource has been destroyed but is still accessed.");
+            }
             playing = false;
         }
 

@@ -284,6 +284,7 @@ namespace UnityEngine
             }
         }
 
+        // Sends OnDestroy to each awoken behaviour that goes.
         private static void DestroyNow(Object o)
         {
             if (o.destroyed || o is Transform)
@@ -297,13 +298,23 @@ namespace UnityEngine
                     DestroyNow(k.gameObject);
                 }
                 g.transform.parent?.kids.Remove(g.transform);
+                Array.ForEach(g.components.ToArray(), SendOnDestroy);
                 g.components.ForEach(c => c.destroyed = true);
             }
             else if (o is Component c)
             {
+                SendOnDestroy(c);
                 c.gameObject.components.Remove(c);
             }
             o.destroyed = true;
+        }
+
+        private static void SendOnDestroy(Component c)
+        {
+            if (c is MonoBehaviour && c.awoken)
+            {
+                Send(c, "OnDestroy");
+            }
         }
 
         // Every active object (children indented): name, world position, layer, then what one would

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine (not Unity): lets the game's scripts run here.
-// Time, Input, Screen, Application, PlayerPrefs, Debug, LayerMask, Physics, GUI, Gizmos, coroutines.
+// Time, Input, Screen, Application, PlayerPrefs, Debug, LayerMask, Physics, GUI, Gizmos, coroutines;
+// the missing-reference error.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -295,6 +296,14 @@ namespace UnityEngine
         public WaitForSeconds(float seconds)
         {
             this.seconds = seconds;
+        }
+    }
+
+    // Thrown when a destroyed object is still used.
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 }

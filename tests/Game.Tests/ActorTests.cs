@@ -57,6 +57,15 @@ public class ActorTests : EngineTest
     }
 
     [Fact]
+    public void ViewIsDrawnOnWholePixels()
+    {
+        actor.transform.position = new Vector3(3.7f, 2.4f, 0);
+        actor.Run();
+        actor.DoUpdate();
+        Assert.Equal(new Vector3(3, 2, 0), actor.transform.Find("View").position);
+    }
+
+    [Fact]
     public void SetDirectionFlipsTheXScale()
     {
         actor.SetDirection(-3);

@@ -31,6 +31,11 @@ public class AudioTests : EngineTest
         Assert.Contains("audio se_jump vol 0.3 stopped", Engine.View());
         Music.test_stage.Stop();
         Assert.Contains("audio test_stage vol 0.6 stopped", Engine.View());
+        // A loader destroyed with its object does not keep StopAll from stopping the rest.
+        GameObject gone = new GameObject();
+        gone.AddComponent<Sound>();
+        UnityEngine.Object.Destroy(gone);
+        Engine.Step();
         Music.test_stage.Play();
         AudioLoader.StopAll();
         Engine.Step(40);

@@ -1,9 +1,27 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 public class JsonTests : EngineTest
 {
+    // Runs the action under a culture that writes decimals with a comma, as German does.
+    internal static void WithCommaDecimals(Action action)
+    {
+        CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone(), was = CultureInfo.CurrentCulture;
+        culture.NumberFormat.NumberDecimalSeparator = ",";
+        culture.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = culture;
+        try
+        {
+            action();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = was;
+        }
+    }
+
     [Fact]
     public void ParsesEditsAndWritesBackBothForms()
     {
@@ -33,6 +51,25 @@ public class JsonTests : EngineTest
             back.FromString(written);
             Assert.Equal(text, back.ToString());
         }
+    }
+
+    [Fact]
+    public void StringsWithQuotesCommasAndBracketsNullsAndDecimalsUnderAnyCultureReadBack()
+    {
+        string text = "{'s':'say \\'hi\\', {[x]} \\\\ ok','e':['}',null],'n':null,'f':-2.5}".Replace('\'', '"');
+        WithCommaDecimals(() =>
+        {
+            JSONObject o = new JSONObject();
+            o.FromString(text);
+            Assert.Equal("say \"hi\", {[x]} \\ ok", (string)o.GetString("s"));
+            Assert.Equal("}", (string)o.GetArray("e").GetString(0));
+            Assert.Equal(2, o.GetArray("e").length);
+            Assert.Equal(-2.5f, (float)o.GetFloat("f"));
+            Assert.Equal(text, o.ToString());
+            JSONObject back = new JSONObject();
+            back.FromString(o.ToFormatString());
+            Assert.Equal(text, back.ToString());
+        });
     }
 
     [Fact]

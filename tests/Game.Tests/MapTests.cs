@@ -79,29 +79,38 @@ public class MapTests : EngineTest
     [Fact]
     public void LoadedMapIsWrittenAsScript()
     {
-        var loader = Load("Mini", Map(2, 1, Set(1, "CollisionTile", "\"1\":" + Block + ",\"2\":{\"EventID\":\"Kanban\"}"),
-            Layer("Ground", true, 2, 1, "2,3")));
+        JsonTests.WithCommaDecimals(WriteMiniMapAsScript);
+    }
+
+    static void WriteMiniMapAsScript()
+    {
+        string json = Map(2, 1, Set(1, "CollisionTile", "\"1\":" + Block + ",\"2\":{\"EventID\":\"Kanban\"}"), Layer("Ground", true, 2, 1, "2,3"));
+        var loader = Load("Mini", json);
         MapData map = loader.mapData;
 
         var stream = new MemoryStream();
         var writer = new StreamWriter(stream);
         map.tileData.ToScript(writer);
         writer.Flush();
-        Func<int, int, int, int, string> E = (a, b, c, d) => $"new EdgeCollisoinData(new Vector2({a},{b}),new Vector2({c},{d}),true)";
+        Func<int, int, int, int, string> E = (a, b, c, d) => $"new EdgeCollisoinData(new Vector2({a}f,{b}f),new Vector2({c}f,{d}f),true)";
         // The block's slopes are disabled edges, written with their flag.
-        string off = "new EdgeCollisoinData(new Vector2(0,0),new Vector2(0,0),false)";
-        string block = $"new MapTileCollisionData[]{{new MapTileCollisionData({E(-8, 16, 8, 16)},{E(-8, 0, 8, 0)},{E(-8, 0, -8, 16)},{E(8, 0, 8, 16)},{off},{off}),}}";
+        string off = "new EdgeCollisoinData(new Vector2(0f,0f),new Vector2(0f,0f),false)";
+        string block = $"new MapTileCollisionData[]{{new MapTileCollisionData({E(-8, 16, 8, 16)},{E(-8, 0, 8, 0)},{E(-8, 0, -8, 16)},{E(8, 0, 8, 16)},{off},{off})}}";
 
         Assert.Equal("public static MapData Mini = new MapData( \"Mini\", 2, 1, 16, 16, MiniTile, MiniObject, MiniCollision );\n", map.ToScript());
         Assert.Equal("\tpublic static readonly MapObjectsData MiniObject = new MapObjectsData( \"Mini\",new MapObjectData[]{"
             + "new MapObjectData(new Vector2(0,0),0,new string[]{},new string[]{}),"
-            + "new MapObjectData(new Vector2(16,0),0,new string[]{\"EventID\",},new string[]{\"Kanban\",}),});\n", map.objectData.ToScript());
+            + "new MapObjectData(new Vector2(16,0),0,new string[]{\"EventID\"},new string[]{\"Kanban\"})});\n", map.objectData.ToScript());
         Assert.Equal("\tpublic static readonly MapCollisionData MiniCollision = new MapCollisionData( \"Mini\"," + block + "," + block
             + ",new MapTileCollisionData[ 1, 1 ][],new MapTileCollisionData[ 1, 1 ][]);\n", map.collisionData.ToScript());
         Assert.Equal("\tpublic static readonly MapTileData MiniTile = new MapTileData( \"Mini\", 2, 1, new MapTileSetData[]{"
             + "\t\tnew MapTileSetData(\"CollisionTile\",\"CollisionTile\",2,new Vector3[]{new Vector3(-8f,0f,0f),new Vector3(-8f,16f,0f),new Vector3(8f,16f,0f),new Vector3(8f,0f,0f),"
             + "new Vector3(8f,0f,0f),new Vector3(8f,16f,0f),new Vector3(24f,16f,0f),new Vector3(24f,0f,0f)},new Vector2[]{new Vector2(0.25f,0f),new Vector2(0.25f,1f),new Vector2(0.5f,1f),"
             + "new Vector2(0.5f,0f),new Vector2(0.5f,0f),new Vector2(0.5f,1f),new Vector2(0.75f,1f),new Vector2(0.75f,0f)}),});", System.Text.Encoding.UTF8.GetString(stream.ToArray()));
+
+        // With 15-pixel tiles the block's edges lie half a pixel off the grid; its ground is raised to half a tile.
+        MapData odd = Load("Odd", json.Replace("\"tilewidth\":16", "\"tilewidth\":15").Replace("0_1_1_1", "0_0.5_1_0.5")).mapData;
+        Assert.Contains("new Vector2(-7.5f,8f),new Vector2(7.5f,8f)", odd.collisionData.ToScript());
     }
 
     [Fact]
@@ -140,7 +149,7 @@ public class MapTests : EngineTest
         var json = new JSONObject();
         // Blocks at (0,0), (1,0) and (1,1), the player start (second set) at (0,1), id 1 (empty) at (2,1); then an object layer.
         json.FromString(Map(3, 2, Set(1, "CollisionTile", "\"1\":" + Block) + "," + Set(5, "EnemyTile", "\"1\":{\"Player\":\"Start\",\"Direction\":\"Right\"}"),
-            Layer("Ground", true, 3, 2, "6,2,1,2,2,0"), Layer("Things", true, 0, 0, "", "objectLayer")));
+            Layer("Ground", true, 3, 2, "6,2,1,2,2,0"), Layer("Things", true, 0, 0, "", "objectgroup")));
         var layers = BehaviourGenerator.Create<MapLayerManager>();
 
         layers.Reserve(json);

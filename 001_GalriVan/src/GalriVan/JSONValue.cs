@@ -53,11 +53,11 @@ namespace GalriVan
 		{
 			// A null or empty name gives the bare value, as used for array elements.
 			if (string.IsNullOrEmpty(name))
-				return string.Format("{0}",value.ToString());
+				return string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}",value);
 
 			// Example: name Age and value 23 give "Age":23. A bool prints as True, which
 			// bool.Parse still accepts.
-			return string.Format("\"{0}\":{1}",name,value.ToString());
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture,"\"{0}\":{1}",name,value);
 		}
 		
 		/// <summary>
@@ -70,9 +70,9 @@ namespace GalriVan
 			string tabString = JSONFunction.GetDepthTab(depth);
 			
 			if (string.IsNullOrEmpty(name))
-				return string.Format("{0}{1}",tabString,value.ToString());
+				return string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}{1}",tabString,value);
 
-			return string.Format("{0}\"{1}\":{2}",tabString,name,value.ToString());
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0}\"{1}\":{2}",tabString,name,value);
 		}
 		
 		/// <summary>
