@@ -26,6 +26,20 @@ public class JSONString : GalriVan.JSONValue<string>
 	/// <param name="value">値</param>
 	public JSONString(string name,string value) : base(name,value) {}
 
+	// -- プロパティ -- //
+	
+	/// <summary>
+	/// バックスラッシュとダブルクォーテーションをエスケープした値を取得します。
+	/// </summary>
+	private string escapedValue
+	{
+		get
+		{
+			// A null value throws.
+			return value.Replace("\\","\\\\").Replace("\"","\\\"");
+		}
+	}
+
 	// -- オブジェクト変換メソッド -- //
 	
 	/// <summary>
@@ -34,12 +48,10 @@ public class JSONString : GalriVan.JSONValue<string>
 	/// <returns>データ文字列</returns>
 	public override string ToString()
 	{
-		// A null value throws. Backslashes and quotes in the value are escaped.
-		string text = value.Replace("\\","\\\\").Replace("\"","\\\"");
 		if (string.IsNullOrEmpty(name))
-			return string.Format("\"{0}\"",text);
+			return string.Format("\"{0}\"",escapedValue);
 
-		return string.Format("\"{0}\":\"{1}\"",name,text);
+		return string.Format("\"{0}\":\"{1}\"",name,escapedValue);
 	}
 	
 	/// <summary>
@@ -50,12 +62,11 @@ public class JSONString : GalriVan.JSONValue<string>
 	public override string ToFormatString(int depth)
 	{
 		string tabString = JSONFunction.GetDepthTab(depth);
-		string text = value.Replace("\\","\\\\").Replace("\"","\\\"");
 		
 		if (string.IsNullOrEmpty(name))
-			return string.Format("{0}\"{1}\"",tabString,text);
+			return string.Format("{0}\"{1}\"",tabString,escapedValue);
 
-		return string.Format("{0}\"{1}\":\"{2}\"",tabString,name,text);
+		return string.Format("{0}\"{1}\":\"{2}\"",tabString,name,escapedValue);
 	}
 	
 	// -- メソッド群 -- //
