@@ -18,12 +18,11 @@ public class AudioData
 	/// <summary>
 	/// 音声クリップの長さ（秒）を取得	
 	/// </summary>
-	public float samples
+	public float length
 	{
 		get
 		{
-			// Despite the name, this is the length in seconds; it throws if the resource failed to
-			// load, leaving clip null.
+			// Throws if the resource failed to load, leaving clip null.
 			return audio.clip.length;
 		}
 	}

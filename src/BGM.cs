@@ -33,9 +33,9 @@ public class BGM : ManagedBehaviour
         myInstance.main.volume = 1f;
 
         myInstance.intro.PlayOneShot(intro.clip);
-        // The main track is delayed by the intro's length (samples gives seconds), so it starts
-        // as the intro ends.
-        myInstance.main.PlayDelayed(intro.samples);
+        // The main track is delayed by the intro's length in seconds, so it starts as the intro
+        // ends.
+        myInstance.main.PlayDelayed(intro.length);
     }
 
     public static void Play(AudioData bgm)

@@ -17,9 +17,9 @@ public class FieldScene : Scene
     protected override void
     SceneRun()
     {
-        // Loads the map data that the title scene stored in nextMap2 while it initialized, so that
-        // scene must have set it first.
-        Common.map.Change(MapCommon.nextMap2);
+        // Loads the map data that the title scene stored in nextMapData while it initialized, so
+        // that scene must have set it first.
+        Common.map.Change(MapCommon.nextMapData);
 
         BGM.Play(Music.test_stage);
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public static class MapCommon
 {
     public static JsonResource nextMap { get; set; }
-    public static MapData nextMap2 { get; set; }
+    public static MapData nextMapData { get; set; }
     public static bool isMapSizeInitialized { get; set; }
     public static IntVector2 mapSize { get; set; }
     public static IntVector2 tileSize { get; set; }

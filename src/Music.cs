@@ -21,12 +21,12 @@ public class Music : AudioLoader
         opening_main = LoadMusic("opening_main");
     }
     /// <summary>
-    /// The main track is delayed by the intro's length in seconds (AudioData.samples), so it starts
+    /// The main track is delayed by the intro's length in seconds (AudioData.length), so it starts
     /// right as the intro ends.
     /// </summary>
     public static void PlayIntroAndLoop(AudioData intro, AudioData main)
     {
         intro.PlayOnce();
-        main.PlayDelayed(intro.samples);
+        main.PlayDelayed(intro.length);
     }
 }

@@ -21,10 +21,10 @@ public class TitleScene : Scene
     {
         AddChildBehaviour(graphics);
 
-        // The map is loaded once here and handed to the field through nextMap2.
+        // The map is loaded once here and handed to the field through nextMapData.
         MapAssetLoader loader = new MapAssetLoader(Resource.JSON.Map.Taikenban);
         loader.Load();
-        MapCommon.nextMap2 = loader.mapData;
+        MapCommon.nextMapData = loader.mapData;
     }
 
     protected override void

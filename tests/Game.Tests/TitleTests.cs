@@ -26,7 +26,7 @@ public class TitleTests : EngineTest
     {
         Engine.Step(40);
         Assert.True(SceneManager.title.isRunning);
-        Assert.Contains("Taikenban", MapCommon.nextMap2.name);
+        Assert.Contains("Taikenban", MapCommon.nextMapData.name);
         Assert.Equal(15, Clowds().Length);
         string view = Engine.View();
         Assert.Contains("oneshot opening_intro", view);
