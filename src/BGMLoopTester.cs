@@ -13,7 +13,7 @@ public class BGMLoopTester : MonoBehaviour
     GameObject introImage;
 
     const int mainImageCount = 7;
-    bool directionCnangeMode;
+    bool directionChangeMode;
     List<GameObject> mainImages = new List<GameObject>();
 
     /// <summary>
@@ -97,9 +97,9 @@ public class BGMLoopTester : MonoBehaviour
             // Each loud frame toggles the mode. While the mode is on, the flip direction is picked
             // at random every call.
             if ( rate > 0.85f ) {
-                directionCnangeMode = !directionCnangeMode;
+                directionChangeMode = !directionChangeMode;
             }
-            if ( directionCnangeMode ) {
+            if ( directionChangeMode ) {
                 direction = Rnd.Either( -1f , 1f );
             }
             image.SetScale( scale * direction , scale , scale );

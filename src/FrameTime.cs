@@ -14,7 +14,7 @@ public class FrameTime
 
     public float secondsF { get { return (float)frameCount / frameRate; } }
     public int seconds { get { return (int)secondsF; } }
-    public int microSeconds
+    public int centiSeconds
     {
         get
         {
@@ -41,6 +41,6 @@ public class FrameTime
     //time
     public string GetMSM()
     {
-        return string.Format("{0:d2}:{1:d2}:{2:d2}", minutes, secondsInMinutes, microSeconds);
+        return string.Format("{0:d2}:{1:d2}:{2:d2}", minutes, secondsInMinutes, centiSeconds);
     }
 }

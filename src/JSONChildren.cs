@@ -87,8 +87,8 @@ abstract class JSONChildren {
 
 		JSONType AnalyzeNumber( string jsonValue ){
 			// A dot or an exponent makes a number Float: "-2.5" and "1e3" are Float, "10" is Int.
-			bool hasTenDot = jsonValue.IndexOfAny( new char[] { '.', 'e', 'E' } ) >= 0;
-			if( hasTenDot ){
+			bool isFloat = jsonValue.IndexOfAny( new char[] { '.', 'e', 'E' } ) >= 0;
+			if( isFloat ){
 				return JSONType.Float;
 			}
 

@@ -21,33 +21,32 @@ public class MapBuilder
 
         TileColliderManager.collisionData = mapData.collisionData;
         
-        // NameToLayer returns a layer index, not a bit mask, and that index is assigned to
-        // gameObject.layer. It returns -1 when the layer name does not exist.
-        int wallLayerMask = LayerMask.NameToLayer( "Wall" );
-        int slopeLayerMask = LayerMask.NameToLayer( "Slope" );
+        // NameToLayer returns -1 when the layer name does not exist.
+        int wallLayer = LayerMask.NameToLayer( "Wall" );
+        int slopeLayer = LayerMask.NameToLayer( "Slope" );
         
         // Only the neighbour-pruned move collisions become colliders. Edges hidden against an
         // adjacent tile were already disabled there.
         foreach ( MapTileCollisionData collisionData in mapData.collisionData.moveCollisions )
         {
-            Build( collisionData.groundCollider, wallLayerMask, parentTransform );
-            Build( collisionData.ceilingCollider, wallLayerMask, parentTransform );
-            Build( collisionData.leftWallCollider, wallLayerMask, parentTransform );
-            Build( collisionData.rightWallCollider, wallLayerMask, parentTransform );
+            Build( collisionData.groundCollider, wallLayer, parentTransform );
+            Build( collisionData.ceilingCollider, wallLayer, parentTransform );
+            Build( collisionData.leftWallCollider, wallLayer, parentTransform );
+            Build( collisionData.rightWallCollider, wallLayer, parentTransform );
 
-            Build( collisionData.groundSlopeCollider, slopeLayerMask, parentTransform );
-            Build( collisionData.ceilingSlopeCollider, slopeLayerMask, parentTransform );
+            Build( collisionData.groundSlopeCollider, slopeLayer, parentTransform );
+            Build( collisionData.ceilingSlopeCollider, slopeLayer, parentTransform );
         }
     }
 
-    private static void Build( EdgeCollisoinData edgeData, int layerMask, Transform parentTransform )
+    private static void Build( EdgeCollisoinData edgeData, int layer, Transform parentTransform )
     {
         if ( !edgeData.enabled )
             return;
 
         EdgeCollider2D edge = BehaviourGenerator.Create<EdgeCollider2D>( "Edge" );
         edge.points = new Vector2[ 2 ] { edgeData.startPoint, edgeData.endPoint };
-        edge.gameObject.layer = layerMask;
+        edge.gameObject.layer = layer;
         edge.transform.parent = parentTransform;
     }
 
@@ -220,10 +219,10 @@ public class MapBuilder
             // The enemy resource is passed to a nest object as its template.
             Enemy sampleEnemy = Resources.Load<Enemy>( "Enemy/" + enemyID );
 
-            EnemyNest enemy = BehaviourGenerator.Create<EnemyNest>( enemyID + "Nest" );
-            enemy.OuterInitialize( sampleEnemy, direction );
+            EnemyNest nest = BehaviourGenerator.Create<EnemyNest>( enemyID + "Nest" );
+            nest.OuterInitialize( sampleEnemy, direction );
 
-            buildedObject = enemy;
+            buildedObject = nest;
         }
     }
 }

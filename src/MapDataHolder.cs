@@ -117,12 +117,12 @@ class MapTileSetDataHolder
     {
         if ( !tileSetJson.HasKey( "tileproperties" ) ) { return; }
 
-        JSONObject tilePosertiesJson = tileSetJson.GetObj( "tileproperties" );
+        JSONObject tilePropertiesJson = tileSetJson.GetObj( "tileproperties" );
 
-        foreach ( var key in tilePosertiesJson.fieldNames )
+        foreach ( var key in tilePropertiesJson.fieldNames )
         {
             var currentTileID = int.Parse( key );
-            var currentTileProperty = tilePosertiesJson.GetObj( key );
+            var currentTileProperty = tilePropertiesJson.GetObj( key );
             // A tile goes to one dictionary only. Any "Collision" key sends it to collisions and
             // none of its other properties are kept.
             if(!currentTileProperty.HasKey("Collision"))
@@ -176,8 +176,8 @@ class MapTileSetDataHolder
     {
         if ( property.HasKey( edgeName ) )
         {
-            var groundPoints = property.GetString( edgeName ).value.Split( '_' );
-            var foundPoints = new float[] { float.Parse( groundPoints[ 0 ], CultureInfo.InvariantCulture ), float.Parse( groundPoints[ 1 ], CultureInfo.InvariantCulture ), float.Parse( groundPoints[ 2 ], CultureInfo.InvariantCulture ), float.Parse( groundPoints[ 3 ], CultureInfo.InvariantCulture ) };
+            var edgePoints = property.GetString( edgeName ).value.Split( '_' );
+            var foundPoints = new float[] { float.Parse( edgePoints[ 0 ], CultureInfo.InvariantCulture ), float.Parse( edgePoints[ 1 ], CultureInfo.InvariantCulture ), float.Parse( edgePoints[ 2 ], CultureInfo.InvariantCulture ), float.Parse( edgePoints[ 3 ], CultureInfo.InvariantCulture ) };
             return new EdgeCollisoinData( new Vector2( ( foundPoints[ 0 ] - 0.5f )* mapDataHolder.tileWidth, foundPoints[ 1 ] * mapDataHolder.tileHeight ), new Vector2( ( foundPoints[ 2 ] - 0.5f) * mapDataHolder.tileWidth , foundPoints[3] * mapDataHolder.tileHeight ) ,true);
         }
         return new EdgeCollisoinData( false );

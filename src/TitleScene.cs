@@ -49,7 +49,7 @@ public class TitleScene : Scene
                 UpdateFadein();
                 break;
             case Stat.ToStart:
-                UpadteToStart();
+                UpdateToStart();
                 break;
             case Stat.Start:
                 UpdateStart();
@@ -69,7 +69,7 @@ public class TitleScene : Scene
     }
 
     private void
-    UpadteToStart()
+    UpdateToStart()
     {
         // Either pause or attack starts the game, but only on the first frame of the press.
         if (InputController.pauseFrameCount != 1 && InputController.attackFrameCount != 1)

@@ -19,7 +19,7 @@ public class Touch3D : IDisposable
 	/// <summary>
 	/// タッチ対象とするレイヤーを設定します。
 	/// </summary>
-	private int touchLayerMask
+	private int touchLayer
 	{
 		get;set;
 	}
@@ -122,14 +122,13 @@ public class Touch3D : IDisposable
 	/// 3Dオブジェクトのタッチイベントを登録するためのクラスのコンストラクタです。
 	/// </summary>
 	/// <param name="camera">レイを飛ばすカメラ</param>
-	/// <param name="layerMask">タッチ対象とするレイヤーマスク</param>
-	public Touch3D(Camera camera,string layerMask)
+	/// <param name="layerName">タッチ対象とするレイヤーの名前</param>
+	public Touch3D(Camera camera,string layerName)
 	{
 		touchCamera = camera;
-		// NameToLayer returns a layer index, not a mask, and the raycast later shifts it into a
-		// one-bit mask. An unknown layer name yields -1, and shifting by -1 gives a mask with only
-		// the top bit set.
-		touchLayerMask = LayerMask.NameToLayer(layerMask);
+		// The raycast later shifts this layer index into a one-bit mask. An unknown layer name
+		// yields -1, and shifting by -1 gives a mask with only the top bit set.
+		touchLayer = LayerMask.NameToLayer(layerName);
 		
 		// These are subscriptions to static events, so they keep this instance alive and firing
 		// until Dispose removes them.
@@ -163,7 +162,7 @@ public class Touch3D : IDisposable
 		
 		// Only the single named layer is tested. If nothing is hit, the object stays null and no
 		// event is raised.
-		if (Physics.Raycast(ray,out hit,999999f,1 << touchLayerMask))
+		if (Physics.Raycast(ray,out hit,999999f,1 << touchLayer))
 			touchObject = hit.transform.gameObject;
 		
 		// On a miss, hit keeps its default value, so touchPosition becomes Vector3.zero rather
