@@ -227,7 +227,7 @@ public class Actor : ManagedBehaviour
         snapPos.x = Mathf.Floor(snapPos.x / GameCommon.SpriteScale);
         snapPos.y = Mathf.Floor(snapPos.y / GameCommon.SpriteScale);
 
-        view.transform.position = (Vector3)VectorEX.ScaleAs(snapPos, GameCommon.SpriteScale);
+        view.transform.position = VectorEX.ScaleAs(snapPos, GameCommon.SpriteScale);
     }
 
     protected virtual void

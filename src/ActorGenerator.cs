@@ -9,8 +9,7 @@ public static class ActorGenerator
             (string.Format("{0}/{1}/{1}", type, name));
 
         //プレファブのインスタンスを生成する
-        GameObject instance = null;
-        instance = Object.Instantiate(original) as GameObject;
+        GameObject instance = Object.Instantiate(original) as GameObject;
 
         // The result is null if the prefab has no component of type T.
         return instance.GetComponent<T>();

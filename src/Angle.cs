@@ -8,7 +8,7 @@ public class Angle : ValueCapsule<float>
     /// Table size: 3600 entries at 0.1 degrees each cover 0 to 359.9.
     /// </summary>
     const int precision = 3600;
-    const float precisionF = (float)precision;
+    const float precisionF = precision;
     const float divPrecision = 1f / 10f;
     /// <summary>
     /// Entries per degree, 10; for example 45.37 degrees gives index 453.

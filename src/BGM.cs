@@ -72,7 +72,7 @@ public class BGM : ManagedBehaviour
         // .5, .75, 1. A frame of 0 divides zero by zero on the first step.
         for (int i = 0; i <= frame; i++)
         {
-            currentVolume = (float)i/(float)frame;
+            currentVolume = (float)i/frame;
             intro.volume = currentVolume;
             main.volume = currentVolume;
             yield return null;
@@ -92,7 +92,7 @@ public class BGM : ManagedBehaviour
         {
             // Mirrors the fade-in from 1 down to 0; for frame 2 the volumes are 1, .5, 0. Sources
             // keep playing at volume 0 afterwards.
-            currentVolume = 1f - (float)i / (float)frame;
+            currentVolume = 1f - (float)i / frame;
             intro.volume = currentVolume;
             main.volume = currentVolume;
             yield return null;

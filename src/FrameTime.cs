@@ -10,7 +10,7 @@ public class FrameTime
     /// </summary>
     public static int frameRate = 60;
     public int frameCount { get; set; }
-    public float frameCountF { get { return (float)frameCount; } }
+    public float frameCountF { get { return frameCount; } }
 
     public float secondsF { get { return (float)frameCount / frameRate; } }
     public int seconds { get { return (int)secondsF; } }

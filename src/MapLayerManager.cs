@@ -13,9 +13,7 @@ public class MapLayerManager : ManagedBehaviour
     /// </summary>
     protected override void BehaviourInitialize()
     {
-        var tileLayerManager = BehaviourGenerator.Create<TileLayerManager>();
-        MapLayerManager.tileLayerManager = tileLayerManager;
-        AddChildBehaviour( tileLayerManager );
+        AddChildBehaviour( tileLayerManager = BehaviourGenerator.Create<TileLayerManager>() );
         AddChildBehaviour( objectLayerManager = BehaviourGenerator.Create<ObjectLayerManager>() );
         AddChildBehaviour( tileSetManager = BehaviourGenerator.Create<TileSetManager>() );
     }

@@ -39,19 +39,19 @@ public class ResizedCamera : ManagedBehaviour
             screen = new GameObject("Screen");
             screen.layer = GameLayer.screenLayer;
             screen.transform.parent = transform;
-            (screen.AddComponent<MeshRenderer>() as MeshRenderer).sharedMaterial = Resource.Material.ScreenMaterial.Load() as Material;
-            (screen.AddComponent<MeshFilter>() as MeshFilter).sharedMesh = MeshBuilder.Build(Window.resolution);
+            screen.AddComponent<MeshRenderer>().sharedMaterial = Resource.Material.ScreenMaterial.Load();
+            screen.AddComponent<MeshFilter>().sharedMesh = MeshBuilder.Build(Window.resolution);
             screen.transform.position = new Vector3(0, 0, 10);
         }
 
-		int textureWidth = (screen.GetComponent<MeshRenderer>() as MeshRenderer).sharedMaterial.mainTexture.width;
-		int textureHeight = (screen.GetComponent<MeshRenderer>() as MeshRenderer).sharedMaterial.mainTexture.height;
+		int textureWidth = screen.GetComponent<MeshRenderer>().sharedMaterial.mainTexture.width;
+		int textureHeight = screen.GetComponent<MeshRenderer>().sharedMaterial.mainTexture.height;
 
         Vector2 displayRatio = new Vector2();
         // Share of the material texture the window covers; a 320-wide window on a 640-wide texture
         // gives 0.5.
-        displayRatio.x = (float)Window.resolution.x / textureWidth;
-        displayRatio.y = (float)Window.resolution.y / textureHeight;
+        displayRatio.x = Window.resolution.x / textureWidth;
+        displayRatio.y = Window.resolution.y / textureHeight;
 
 		// Centres that share on the texture: for a ratio of 0.5 the UVs run from 0.25 to 0.75,
 		// cropping equally on both sides.
@@ -67,8 +67,8 @@ public class ResizedCamera : ManagedBehaviour
             new Vector2(topRightX, bottomLeftY)
         };
 
-        (screen.GetComponent<MeshFilter>() as MeshFilter).sharedMesh.vertices = MeshBuilder.GetVertices(Window.resolution);
-        (screen.GetComponent<MeshFilter>() as MeshFilter).sharedMesh.uv = uvs;
+        screen.GetComponent<MeshFilter>().sharedMesh.vertices = MeshBuilder.GetVertices(Window.resolution);
+        screen.GetComponent<MeshFilter>().sharedMesh.uv = uvs;
     }
 
     private void UpdateCameraResolution()
@@ -77,7 +77,7 @@ public class ResizedCamera : ManagedBehaviour
 
         // Fits the fixed resolution inside the display: a wider game matches display width,
         // otherwise display height, leaving bars on the other axis.
-        if (Window.resolution.x / Window.resolution.y >= (float)Screen.width / (float)Screen.height)
+        if (Window.resolution.x / Window.resolution.y >= (float)Screen.width / Screen.height)
         {
             resizedFactor = Window.resolution.x / Screen.width;
         }

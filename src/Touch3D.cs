@@ -158,7 +158,7 @@ public class Touch3D : IDisposable
 	{
 		GameObject touchObject = null;
 		RaycastHit hit = new RaycastHit();
-		Ray ray = touchCamera.ScreenPointToRay((Vector3)touchScreenPosition);
+		Ray ray = touchCamera.ScreenPointToRay(touchScreenPosition);
 		
 		// Only the single named layer is tested. If nothing is hit, the object stays null and no
 		// event is raised.

@@ -67,8 +67,7 @@ public static class Window
     {
         // Half the virtual height, so one world unit is one virtual pixel vertically at scale 1.
         camera.orthographicSize = resolution.y / 2f * scale;
-        Rect viewRect;
-        viewRect = new Rect();
+        Rect viewRect = new Rect();
 
         //화면 비율 문제 해결.
         //화면 비율이 해상도 비율보다 큰 경우 기준을 세로로 잡는다.
@@ -128,8 +127,7 @@ public static class Window
             pixelMagnification = Mathf.Floor(pixelMagnification / resolution.y);
         }
 
-        Rect viewRect;
-        viewRect = new Rect();
+        Rect viewRect = new Rect();
         viewRect.width = pixelMagnification * resolution.x;
         viewRect.height = pixelMagnification * resolution.y;
         viewRect.x = (deviceSize.x - viewRect.width) / 2;
@@ -144,7 +142,7 @@ public static class Window
     public static Vector2 deviceSize
     {
         // Read fresh from Screen on every access.
-        get { return new Vector2((float)Screen.width, (float)Screen.height); }
+        get { return new Vector2(Screen.width, Screen.height); }
     }
 
     /// <summary>
